@@ -458,6 +458,23 @@ namespace ValroVo.CustomLogic
 
         public void Button1_MouseUp(ILogicalUnit sender)
         {
+			// Checks each rule line in TextBox1 against the shape that Insert Rule writes,
+			// "@Target = @Left Op @Right;" with an optional "  //comment": each name is non-empty
+			// with no spaces and Op is one of the operator texts that the screen shows. Blank
+			// lines, such as the first one, are skipped, and the rules are numbered from 1.
+			string ops = string.Join("|", new string[] { "+", "-", "*", "/" }.Select(op => System.Text.RegularExpressions.Regex.Escape(Convert.ToString(LanguageRuntime.GetValue(op)))));
+			System.Text.RegularExpressions.Regex rule = new System.Text.RegularExpressions.Regex(@"^@\S+ = @\S+ (" + ops + @") @\S+;( +//.*)?$");
+			string[] rules = (TextBox1.Text ?? "").Split('\n').Where(line => line.Trim().Length > 0).ToArray();
+			int invalid = 0;
+			for (int i = 0; i < rules.Length; i++)
+			{
+				if (!rule.IsMatch(rules[i]))
+				{
+					invalid++;
+					RuntimeLogger.Log(ConfigSuite.ProjectSettings.LogLevel.MessageSeverity.Error, Kernel.Messages.RuntimeSource.User, "Rule " + (i + 1) + " is not valid: " + rules[i]);
+				}
+			}
+			RuntimeLogger.Log(ConfigSuite.ProjectSettings.LogLevel.MessageSeverity.Info, Kernel.Messages.RuntimeSource.User, rules.Length + " rules checked, " + invalid + " not valid");
         }
 
         public object Func____e53e8832_a667_403b_b9c9_b0a81d2901a2(ITagProperty[] Dynamic_Tag_Var_For_Script) {	

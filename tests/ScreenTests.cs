@@ -83,5 +83,26 @@ namespace ValroVo.CustomLogic.Tests
             }
             Assert.Equal(2, m_Calls);
         }
+
+        [Fact]
+        public void VerifyRulesSumsUpValidRules()
+        {
+            Assert.Equal("Info [User] 0 rules checked, 0 not valid", Output(() => m_Screen.Button1_MouseUp(null)).Trim());
+            Program.InsertRule(m_Document, m_Screen, "Flow In1 * In2 check it");
+            Program.InsertRule(m_Document, m_Screen, "Level Tank1 / Tank2");
+            Assert.Equal("Info [User] 2 rules checked, 0 not valid", Output(() => m_Screen.Button1_MouseUp(null)).Trim());
+        }
+
+        [Fact]
+        public void VerifyRulesReportsEachInvalidRuleByNumber()
+        {
+            Program.InsertRule(m_Document, m_Screen, "Flow In1 + In2");
+            Program.InsertRule(m_Document, m_Screen, "Flow In1 -");
+            TextBox1.Text += "\n@A = @B % @C;";
+            string output = Output(() => m_Screen.Button1_MouseUp(null));
+            Assert.Contains("Error [User] Rule 2 is not valid: @Flow = @In1 - @;  //", output);
+            Assert.Contains("Error [User] Rule 3 is not valid: @A = @B % @C;", output);
+            Assert.Contains("Info [User] 3 rules checked, 2 not valid", output);
+        }
     }
 }
