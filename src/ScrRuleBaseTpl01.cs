@@ -343,13 +343,11 @@ namespace ValroVo.CustomLogic
         /// subscribed.
         /// </summary>
         public ITagProperty[] GetTags7c617971_fa4b_48a5_a69e_a2c249006801() {
-            ITagProperty[] curTags = new ITagProperty[0];
-			return curTags;
+            return new ITagProperty[0];
         }
 		
         public ITagProperty[] GetScreenTags7c617971_fa4b_48a5_a69e_a2c249006801() {
-            ITagProperty[] curScreenTags = new ITagProperty[0];
-			return curScreenTags;
+            return new ITagProperty[0];
         }
 
         public void Button2_MouseUp(ILogicalUnit sender)
@@ -370,13 +368,11 @@ namespace ValroVo.CustomLogic
         }
 
         public ITagProperty[] GetTags22af68b7_c863_4a98_a2e6_1c077c7c45a9() {
-            ITagProperty[] curTags = new ITagProperty[0];
-			return curTags;
+            return new ITagProperty[0];
         }
 		
         public ITagProperty[] GetScreenTags22af68b7_c863_4a98_a2e6_1c077c7c45a9() {
-            ITagProperty[] curScreenTags = new ITagProperty[0];
-			return curScreenTags;
+            return new ITagProperty[0];
         }
 
         public object Func____99109276_c177_45f8_8dd6_16e555a5847d(ITagProperty[] Dynamic_Tag_Var_For_Script) {	
@@ -385,13 +381,11 @@ namespace ValroVo.CustomLogic
         }
 
         public ITagProperty[] GetTags99109276_c177_45f8_8dd6_16e555a5847d() {
-            ITagProperty[] curTags = new ITagProperty[0];
-			return curTags;
+            return new ITagProperty[0];
         }
 		
         public ITagProperty[] GetScreenTags99109276_c177_45f8_8dd6_16e555a5847d() {
-            ITagProperty[] curScreenTags = new ITagProperty[0];
-			return curScreenTags;
+            return new ITagProperty[0];
         }
 
         public object Func____2dc191d0_981f_4106_8b71_667123fc9578(ITagProperty[] Dynamic_Tag_Var_For_Script) {	
@@ -400,13 +394,11 @@ namespace ValroVo.CustomLogic
         }
 
         public ITagProperty[] GetTags2dc191d0_981f_4106_8b71_667123fc9578() {
-            ITagProperty[] curTags = new ITagProperty[0];
-			return curTags;
+            return new ITagProperty[0];
         }
 		
         public ITagProperty[] GetScreenTags2dc191d0_981f_4106_8b71_667123fc9578() {
-            ITagProperty[] curScreenTags = new ITagProperty[0];
-			return curScreenTags;
+            return new ITagProperty[0];
         }
 
         public object Func____59297cf0_eef0_4171_bb98_4bbb20d0396f(ITagProperty[] Dynamic_Tag_Var_For_Script) {	
@@ -415,13 +407,11 @@ namespace ValroVo.CustomLogic
         }
 
         public ITagProperty[] GetTags59297cf0_eef0_4171_bb98_4bbb20d0396f() {
-            ITagProperty[] curTags = new ITagProperty[0];
-			return curTags;
+            return new ITagProperty[0];
         }
 		
         public ITagProperty[] GetScreenTags59297cf0_eef0_4171_bb98_4bbb20d0396f() {
-            ITagProperty[] curScreenTags = new ITagProperty[0];
-			return curScreenTags;
+            return new ITagProperty[0];
         }
 
         public object Func____35ac07b1_678e_4037_b467_62a89f477cbd(ITagProperty[] Dynamic_Tag_Var_For_Script) {	
@@ -430,13 +420,11 @@ namespace ValroVo.CustomLogic
         }
 
         public ITagProperty[] GetTags35ac07b1_678e_4037_b467_62a89f477cbd() {
-            ITagProperty[] curTags = new ITagProperty[0];
-			return curTags;
+            return new ITagProperty[0];
         }
 		
         public ITagProperty[] GetScreenTags35ac07b1_678e_4037_b467_62a89f477cbd() {
-            ITagProperty[] curScreenTags = new ITagProperty[0];
-			return curScreenTags;
+            return new ITagProperty[0];
         }
 
         public object Func____96dd30e8_746e_4aee_9a8d_08b3b7e2d26c(ITagProperty[] Dynamic_Tag_Var_For_Script) {	
@@ -447,13 +435,11 @@ namespace ValroVo.CustomLogic
         }
 
         public ITagProperty[] GetTags96dd30e8_746e_4aee_9a8d_08b3b7e2d26c() {
-            ITagProperty[] curTags = new ITagProperty[0];
-			return curTags;
+            return new ITagProperty[0];
         }
 		
         public ITagProperty[] GetScreenTags96dd30e8_746e_4aee_9a8d_08b3b7e2d26c() {
-            ITagProperty[] curScreenTags = new ITagProperty[0];
-			return curScreenTags;
+            return new ITagProperty[0];
         }
 
         public void Button1_MouseUp(ILogicalUnit sender)
@@ -484,13 +470,11 @@ namespace ValroVo.CustomLogic
         }
 
         public ITagProperty[] GetTagse53e8832_a667_403b_b9c9_b0a81d2901a2() {
-            ITagProperty[] curTags = new ITagProperty[0];
-			return curTags;
+            return new ITagProperty[0];
         }
 		
         public ITagProperty[] GetScreenTagse53e8832_a667_403b_b9c9_b0a81d2901a2() {
-            ITagProperty[] curScreenTags = new ITagProperty[0];
-			return curScreenTags;
+            return new ITagProperty[0];
         }
 
 		
